@@ -330,7 +330,7 @@ public class GameManager : MonoBehaviour {
 			}else
 			{
 				bigMyship.transform.GetComponent<RadarSystem>().enabled=false;
-				smallMyship.transform.GetComponent<DestroyShip>().enabled=true;
+				bigMyship.transform.GetComponent<DestroyShip>().enabled=true;
 			}
 			
 			
