@@ -104,6 +104,12 @@ public static class Host
 		return screen;
 	}
 
+	// The battle's GameManager, where a battle is loaded.
+	public static GameManager Manager
+	{
+		get { return FrameLoop.Behaviours().OfType<GameManager>().FirstOrDefault(); }
+	}
+
 	// The scene, the active objects under "UI Root" in tree order and, in battle, the time text,
 	// the health fill, both fire buttons' fill and the zoom value.
 	public static string Screen()
@@ -112,7 +118,7 @@ public static class Host
 		GameObject root = GameObject.Find("UI Root");
 		if (root != null) Active(root.transform, names);
 		string screen = FrameLoop.scene + " | " + string.Join(" ", names);
-		GameManager manager = FrameLoop.Behaviours().OfType<GameManager>().FirstOrDefault();
+		GameManager manager = Manager;
 		if (manager == null) return screen;
 		return screen + string.Format(CultureInfo.InvariantCulture, " | {0} health {1:0.##} fire {2:0.##} multi {3:0.##} zoom {4:0.##}",
 			manager.timelabel.text, manager.myHealth.fillAmount, manager.firebutton.fillAmount, manager.multifirebutton.fillAmount, manager.slider.value);
