@@ -470,8 +470,8 @@ public class GameManager : MonoBehaviour {
 	public void Replay()
 	{
 		// After a win levelnumber was already advanced, so it is stepped back to replay the same
-		// mission.
-		if(isnextlevel && GlobalInfo.levelnumber!=10)
+		// mission; after the last level it was clamped back to that level and stays.
+		if(isnextlevel && GlobalInfo.levelnumber!=levelnumber)
 		{
 			GlobalInfo.levelnumber--;
 		}

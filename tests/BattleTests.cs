@@ -179,6 +179,9 @@ public class BattleTests
 		Play.Win();
 		Assert.StartsWith("BattleField | BriefingCamera Briefing2 |", Play.Run("NextLevel"));
 		Assert.StartsWith("MainMenu |", Play.Run("returnHome"));
+		Play.Battle(5);
+		Play.Win();
+		Assert.StartsWith("BattleField | BriefingCamera Briefing5 |", Play.Run("Replay"));
 	}
 
 	[Fact]
