@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TargetRectDisplay : MonoBehaviour 
 {
-	private MoveAiTank aaa;
+	private MoveAiTank enemy;
 
 	private Transform playerPos;
 	private float health;
@@ -13,7 +13,7 @@ public class TargetRectDisplay : MonoBehaviour
 
 		playerPos = playerShip.transform;
 
-		aaa = transform.parent.GetComponent<MoveAiTank> ();
+		enemy = transform.parent.GetComponent<MoveAiTank> ();
 	
 	}
 	
@@ -21,7 +21,7 @@ public class TargetRectDisplay : MonoBehaviour
 	void Update () 
 	{
 		// Bar width is 2.5 per 100 of pd, e.g. pd 100 gives 2.5 and pd 40 gives 1.0.
-		health = 2.5f*aaa.pd / 100f;
+		health = 2.5f*enemy.pd / 100f;
 		
 		transform.LookAt (playerPos, Vector3.up);
 

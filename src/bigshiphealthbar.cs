@@ -3,7 +3,7 @@ using UnityEngine;
 public class bigshiphealthbar : MonoBehaviour {
 
 
-	private MoveAiTank aaa;
+	private MoveAiTank enemy;
 	
 	private Transform playerPos;
 	private float health;
@@ -14,7 +14,7 @@ public class bigshiphealthbar : MonoBehaviour {
 		
 		playerPos = playerShip.transform;
 		
-		aaa = transform.parent.GetComponent<MoveAiTank> ();
+		enemy = transform.parent.GetComponent<MoveAiTank> ();
 		
 	}
 	
@@ -22,7 +22,7 @@ public class bigshiphealthbar : MonoBehaviour {
 	void Update () 
 	{
 		// Same bar at a smaller scale: 0.3 per 100 of pd, so pd 100 gives 0.3.
-		health = 0.3f*aaa.pd / 100f;
+		health = 0.3f*enemy.pd / 100f;
 		
 		transform.LookAt (playerPos, Vector3.up);
 		
