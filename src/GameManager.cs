@@ -412,26 +412,26 @@ public class GameManager : MonoBehaviour {
 		}
 		// Formats the remaining time as mm:ss, for example 125.7 s becomes 125, which shows as
 		// "02:05".
-		int delta=Mathf.FloorToInt(secTime);
-		int d=delta/60;
-		delta =delta%60;
+		int seconds=Mathf.FloorToInt(secTime);
+		int minutes=seconds/60;
+		seconds =seconds%60;
 		
 		
-		if(d<10)
+		if(minutes<10)
 		{
-			if(delta>=10)
+			if(seconds>=10)
 			{
-				timelabel.text="0"+d.ToString()+":"+delta.ToString();
+				timelabel.text="0"+minutes.ToString()+":"+seconds.ToString();
 			}else
 			{
-				timelabel.text="0"+d.ToString()+":0"+delta.ToString();
+				timelabel.text="0"+minutes.ToString()+":0"+seconds.ToString();
 			}
-		}else if(delta>=10)
+		}else if(seconds>=10)
 		{
-			timelabel.text=d.ToString()+":"+delta.ToString();
+			timelabel.text=minutes.ToString()+":"+seconds.ToString();
 		}else
 		{
-			timelabel.text=d.ToString()+":0"+delta.ToString();
+			timelabel.text=minutes.ToString()+":0"+seconds.ToString();
 		}
 	}
 	
